@@ -1,0 +1,59 @@
+using System;
+using CoreLibrary.Datos;
+using CoreLibrary.Datos.Modelo;
+
+namespace CoreLibrary.Controlador.Tipo
+{
+    /// <summary> Tipo de Control que permite guardar un rango de fechas.
+    /// </summary>
+    public class TDate : TipoBase
+    {
+            #region Constructores
+        protected TDate()
+        {
+        }
+
+        public TDate(ValoresEP vc)
+        {
+            cargar(vc);
+        }
+
+        public TDate(Elemento ec, Propiedad pc, DateTime fechaInicio, DateTime fechaFin)
+        {
+            // Stored as "inicio|fin" using the current culture's format, which Parse below depends
+            // on.
+            String valor = fechaInicio.ToString() + '|' + fechaFin.ToString();
+            ValoresEP = new ValoresEP(ec, pc, valor, null);
+            cargar(ValoresEP);
+        }
+        #endregion
+        #region Consultar y Guardar Valores
+        public DateTime FechaInicio
+        {
+           get
+           {
+            // Segment 0 is the start date and segment 1 is the end date.
+            DateTime fecha = DateTime.Parse(consultarValor(0));
+            return fecha;
+           }
+            set
+            {
+                guardarValor(0, value.ToString());
+            }
+        }
+
+        public DateTime FechaFin
+        {
+            get
+            {
+                DateTime fecha = DateTime.Parse(consultarValor(1));
+                return fecha;
+            }
+            set
+            {
+                guardarValor(1, value.ToString());
+            }
+        }
+        #endregion
+    }
+}
