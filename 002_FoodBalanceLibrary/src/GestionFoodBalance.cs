@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FoodBalanceLibrary.Entidades;
 using CoreLibrary.Datos;
 using CoreLibrary.Controlador.Colecciones;
-using CoreLibrary.Datos.Source.sqlite;
 
 namespace FoodBalanceLibrary
 {

@@ -318,7 +318,7 @@ namespace FoodBalanceLibrary.Entidades
             // the caller adds it to the list.
             Entidades.Diet d = new Diet();
             d.Id = elemento.Id;
-            d._Nombre = elemento.Nombre;
+            d.__nombre = elemento.Nombre;
             d.__baja = elemento.Baja;
             return d;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using CoreLibrary.Librerias;
 using System.IO.IsolatedStorage;
 using System.IO;
 using Microsoft.Phone;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Controls;
-using System.Windows;
 using System.Xml.Serialization;
 
 namespace CoreLibrary.Datos.Modelo

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using System.Windows.Controls;
-using System.Windows;
 
 namespace CoreLibrary.Datos.Modelo
 {
@@ -181,6 +179,7 @@ namespace CoreLibrary.Datos.Modelo
             if (traduccionPropiedad == null)
             {
                 traduccionPropiedad = new TraduccionPropiedad();
+                traduccionPropiedad.Id = GestionDatos.Instance.devolverProximoIdTraduccionPropiedad();
                 traduccionPropiedad.Traduccion = traduccion;
                 traduccionPropiedad.IdPropiedad = Id;
                 traduccionPropiedad.IdIdioma = idioma.Id;
