@@ -30,6 +30,44 @@ namespace FoodBalance.Tests
         }
 
         [Fact]
+        public void UnaPropiedadConNombreRepetidoNoSeCrea()
+        {
+            GestionDatos datos = GestionDatos.Instance;
+            new Propiedad("Ascensor", "Bool", "");
+            int proxima = datos.devolverProximoIdPropiedad();
+            Assert.Equal("Ya existe una propiedad con ese nombre.", Assert.Throws<CoreException>(() => new Propiedad("Ascensor", "Int", "")).Message);
+            Assert.Equal(proxima, datos.devolverProximoIdPropiedad());
+            Assert.Single(datos.Propiedades, p => p.Nombre == "Ascensor");
+        }
+
+        [Fact]
+        public void LaCategoriaDaSusElementos()
+        {
+            Propiedad plantas = new Propiedad("Plantas", "Int", "Edificio");
+            Elemento torre = new Elemento("Torre");
+            new Elemento("Parcela");
+            new TInt(torre, plantas, 12);
+            Assert.Equal(new[] { torre.Id }, GestionDatos.Instance["Edificio"].Elementos.Select(e => e.Id));
+        }
+
+        [Fact]
+        public void LaDireccionEditadaSeGuarda()
+        {
+            Elemento local = new Elemento("Local");
+            Direccion direccion = local.Direccion;
+            direccion.Calle = "Mayor";
+            direccion.Numero = "3";
+            direccion.guardarDireccion();
+            Assert.Same(direccion, local.Direccion);
+
+            Direccion leida = Config.OrigenDeDatos().cargarDireccion().Single(d => d.IdElemento == local.Id);
+            Assert.Equal(direccion.Id, leida.Id);
+            Assert.Equal("Mayor", leida.Calle);
+            Assert.Equal("3", leida.Numero);
+            Assert.Equal(direccion.Id + 1, new Elemento("Otro local").Direccion.Id);
+        }
+
+        [Fact]
         public void EnlazaCategoriasYPropiedades()
         {
             GestionDatos datos = GestionDatos.Instance;

@@ -44,6 +44,40 @@ namespace FoodBalance.Tests
         }
 
         [Fact]
+        public void TTextCargadoDeUnValorAñadeIdiomas()
+        {
+            Almacen.Idioma("en");
+            Elemento e = new Elemento("Tipos texto cargado");
+            new TText(e, new Propiedad("Rotulo", "Text", ""), "abierto", "es");
+            TText t = new TText(e["Rotulo"]);
+            Assert.Same(e, t.Elemento);
+            Assert.Equal("Rotulo", t.Propiedad.Nombre);
+            t["en"] = "open";
+            Assert.Equal("open", TText.Cargar(e["Rotulo"])["en"]);
+        }
+
+        [Fact]
+        public void CambiarUnIdiomaNoPisaLosDemas()
+        {
+            Almacen.Idioma("en");
+            Elemento e = new Elemento("Tipos con idiomas");
+            TDT evento = new TDT(e, new Propiedad("Feria", "DateText", ""), new DateTime(2024, 5, 1), new DateTime(2024, 5, 3), "feria", "es");
+            evento["en"] = "fair";
+            evento["es"] = "fiesta";
+            TDT eventoLeido = new TDT(e["Feria"]);
+            Assert.Equal("fiesta", eventoLeido["es"]);
+            Assert.Equal("fair", eventoLeido["en"]);
+
+            TBIT extra = new TBIT(e, new Propiedad("Suplemento", "BoolIntText", ""), true, 1, "uno", "es");
+            extra["en"] = "one";
+            extra["es"] = "dos";
+            TBIT extraLeido = new TBIT(e["Suplemento"]);
+            Assert.Equal("dos", extraLeido["es"]);
+            Assert.Equal("one", extraLeido["en"]);
+            Assert.Equal(1, extraLeido.ValorEntero);
+        }
+
+        [Fact]
         public void LosTiposCompuestosGuardanCadaParte()
         {
             DateTime uno = new DateTime(2024, 3, 1), dos = new DateTime(2024, 3, 9), tres = new DateTime(2024, 4, 2);

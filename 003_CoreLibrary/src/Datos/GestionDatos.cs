@@ -153,6 +153,7 @@ namespace CoreLibrary.Datos
 
         public void modificarDireccion(Direccion dir)
         {
+            _iModelo.actualizarDireccion(dir);
         }
 
         public void modificarPropiedad(Propiedad p)
@@ -252,7 +253,8 @@ namespace CoreLibrary.Datos
         public void guardarDireccion(Direccion dir, Elemento e)
         {
             dir.IdElemento = e.Id;
-            // The address is kept in memory only; nothing is sent to the data source here.
+            dir.Id = devolverProximoIdDireccion();
+            _iModelo.nuevaDireccion(dir);
             __direcciones.Add(dir);
         }
 

@@ -5,7 +5,7 @@ namespace CoreLibrary.Datos
 {
     /// <summary>
     /// Storage contract. The load methods fill GestionDatos; there are no delete methods, and
-    /// direcciones and languages have no update method here.
+    /// languages have no update method here.
     /// </summary>
     public interface IModeloReader
     {
@@ -24,10 +24,12 @@ namespace CoreLibrary.Datos
         void nuevaTraduccionPropiedad(TraduccionPropiedad traduccionPropiedad);
         void nuevaValoresEP(ValoresEP vep);
         void nuevoIdioma(Idioma i);
+        void nuevaDireccion(Direccion direccion);
         void actualizarElemento(Elemento elemento);
         void actualizarPropiedad(Propiedad propiedad);
         void actualizarCategoria(Categoria categoria);
         void actualizarTraduccionPropiedad(TraduccionPropiedad traduccionPropiedad);
         void actualizarValoresEP(ValoresEP vep);
+        void actualizarDireccion(Direccion direccion);
     }
 }

@@ -33,6 +33,7 @@ namespace CoreLibrary.Controlador.Tipo
 
         public TText(ValoresEP vc)
         {
+            ValoresEP = vc;
             cargar(vc);
         }
         #endregion Constructores

@@ -116,7 +116,7 @@ namespace CoreLibrary.Controlador.Tipo
                 {
                     String aux = String.Empty;
                     if (v.Idioma.Cod != cod)
-                        aux = arru[arru.Count() - 1];
+                        aux = v.Valor.Split('|').Last();
                     arru[arru.Count() - 1] = value;
                     v.Valor = String.Empty;
                     for (int i = 0; i < arru.Count(); i++)

@@ -191,6 +191,11 @@ namespace CoreLibrary.Datos.Almacen
         {
             insertarCBase(vep, VALORESEP);
         }
+        //Inserta una direccion
+        void IModeloReader.nuevaDireccion(Direccion direccion)
+        {
+            insertarCBase(direccion, DIRECCION);
+        }
 
 
 
@@ -220,6 +225,11 @@ namespace CoreLibrary.Datos.Almacen
         void IModeloReader.actualizarValoresEP(ValoresEP vep)
         {
             modificarCbase(vep, VALORESEP);
+        }
+        //Actualiza la direccion de la base de datos
+        void IModeloReader.actualizarDireccion(Direccion direccion)
+        {
+            modificarCbase(direccion, DIRECCION);
         }
         #endregion
     }

@@ -54,7 +54,7 @@ namespace CoreLibrary.Datos.Modelo
         }
         [XmlIgnore]
         public List<Elemento> Elementos{
-            get { return null; }
+            get { return GestionDatos.Instance.consultarLosElementosControladorPorCategoria(Nombre); }
         }
         public void añadirPropiedad(Propiedad p)
         {

@@ -30,13 +30,10 @@ namespace CoreLibrary.Datos.Modelo
         public Propiedad() { }
         //Constructor para valor predeterminado o un texto que añadimos
         public Propiedad(string nombre, string tipoPrimitivo, string categoria=""){
-            // This compares each Propiedad object against the name string, not its Nombre, so the
-            // duplicate check here never matches; the Nombre setter below still rejects the
-            // duplicate once Nombre is set.
-            if(GestionDatos.Instance.Propiedades.Any(p => p.Equals(nombre)))
+            // Names must be unique across properties; the check runs before an Id is taken so a
+            // duplicate consumes no Id.
+            if(GestionDatos.Instance.Propiedades.Any(p => p.Nombre.Equals(nombre)))
                 throw new CoreException("Ya existe una propiedad con ese nombre.");
-            // The id is taken before Nombre is assigned, so a duplicate name throws from the
-            // setter after the id has already been consumed.
             Id = GestionDatos.Instance.devolverProximoIdPropiedad();
             Nombre = nombre;
             TipoPrimitivo = tipoPrimitivo;
