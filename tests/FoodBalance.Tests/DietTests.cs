@@ -51,6 +51,8 @@ namespace FoodBalance.Tests
             Assert.False(d.Finalizada);
             Assert.True(d.CreadaUsuario);
             Assert.Equal("Solo verdura", d.Descripcion["es"]);
+            d.Finalizada = true;
+            Assert.True(d.Finalizada);
 
             Assert.Equal(new[] { LAtributos.AltaProteinas, LAtributos.DietaDeFruta, LAtributos.Light }, d.Atributos.Select(a => a.Nombre).OrderBy(n => n));
             d.Atributos[LAtributos.DietaDeFruta].Valor = true;

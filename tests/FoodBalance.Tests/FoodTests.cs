@@ -42,6 +42,8 @@ namespace FoodBalance.Tests
             Assert.Equal("Light", f.Atributos[LAtributos.Light].Traduccion);
             Assert.Null(f.Atributos[LAtributos.SinAzucar].Traduccion);
             Assert.Equal("True", Almacen.ValorGuardado(f[LAtributos.Light]));
+            f.Finalizada = true;
+            Assert.Equal("True", Almacen.ValorGuardado(f["Finalizada"]));
         }
 
         [Fact]
