@@ -57,6 +57,8 @@ namespace FoodBalance
                 }
                 IsolatedStorageFileStream fileStream = isStore.OpenFile(f.Imagen, FileMode.Open, FileAccess.Read);
                 WriteableBitmap bitmap = Microsoft.Phone.PictureDecoder.DecodeJpeg(fileStream);
+                // Closed so that choosing another picture can overwrite the file.
+                fileStream.Close();
                 ImageImagen.Source = bitmap;
             }
         }
@@ -207,6 +209,7 @@ namespace FoodBalance
                     IsolatedStorageFileStream fileStream = isStore.OpenFile(food.Imagen, FileMode.Open, FileAccess.Read);
 
                     WriteableBitmap bitmap = Microsoft.Phone.PictureDecoder.DecodeJpeg(fileStream);
+                    fileStream.Close();
                     ImageImagen.Source = bitmap;
                 }
             } 

@@ -136,8 +136,9 @@ namespace FoodBalance
         }
 
         /// <summary>
-        /// Looks up the food by its displayed name, so names must be unique, and writes it into the
-        /// matrix row of the day whose pivot holds the item.
+        /// Looks up the foods ticked in the day's list by their displayed names, so names must be
+        /// unique, and writes them in the list's order into the matrix row of the day whose pivot
+        /// holds the item.
         /// </summary>
         private void guardarElementos(MultiselectItem msi)
         {
@@ -151,13 +152,15 @@ namespace FoodBalance
             // Header "Dia 2" gives row index 1.
             int diaActual = int.Parse(piCurrent.Header.ToString().Replace("Dia ", string.Empty)) - 1;
 
+            // IsSelected already holds the new state of the item just toggled; SelectedItems does not.
+            List<MultiselectItem> marcados = lb.Items.OfType<MultiselectItem>().Where(m => m.IsSelected).ToList();
             //repasamos las comidas
             for (int i = 0; i < dieta.NumComidas; i++)
             {
 
                 //guardamos en la matriz de la dieta (a nivel persistente el plato seleccionado para el dia y comida actual)
-                Food f = GestionFoodBalance.Instance.foods.FirstOrDefault(a => a.Nombre.Equals(msi.Content.ToString()));
-                // Every meal cell in the row receives the same food, the one just toggled.
+                Food f = (i < marcados.Count) ? GestionFoodBalance.Instance.foods.FirstOrDefault(a => a.Nombre.Equals(marcados[i].Content.ToString())) : null;
+                // Meal i gets the i-th ticked food; the meals left over stay empty (id 0).
                 comidas[diaActual, i] = f;
             }
 

@@ -179,7 +179,7 @@ namespace Microsoft.Phone
             ItemsControl lista = elemento as ItemsControl;
             if (lista != null && lista.ItemsSource != null)
                 foreach (FrameworkElement vista in lista.Generados)
-                    texto.Append(' ', siguiente * 2).AppendLine("- " + Mostrado(vista));
+                    texto.Append(' ', siguiente * 2).AppendLine(("- " + Mostrado(vista)).TrimEnd());
             else
                 foreach (FrameworkElement hijo in elemento.Hijos)
                     Describir(hijo, texto, siguiente);
