@@ -113,8 +113,8 @@ namespace FoodBalance.Tests
                 e.Pick("LoopingSelectorDias", 2);
                 e.Pick("LoopingSelectorComidas", 1);
                 e.Tap("Generar");
-                Assert.Contains("Pivot PivotComidas: [Dia 1] | Dia 2", e.Show());
-                Assert.Equal(GestionFoodBalance.Instance.foods.Count(f => f.Finalizada) * 2, e.Show().Split('\n').Count(l => l.Contains("[ ] ")) - 2);
+                string dia = string.Concat(GestionFoodBalance.Instance.foods.Where(f => f.Finalizada).Select(f => "\n          [ ] " + f.Nombre));
+                Assert.Contains("Pivot PivotComidas: [Dia 1] | Dia 2\n        PivotItem \"Dia 1\"" + dia + "\n        PivotItem \"Dia 2\"" + dia + "\n", e.Show().Replace("\r", ""));
 
                 e.Check("Dia 1", "Manzana");
                 e.Check("Dia 1", "Mango");

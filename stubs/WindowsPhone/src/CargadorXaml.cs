@@ -45,11 +45,14 @@ namespace System.Windows
         internal object Crear(XElement xaml)
         {
             Type tipo = Tipo(xaml.Name);
-            object objeto = tipo == typeof(DataTemplate)
-                ? new DataTemplate(xaml.Elements().Single(), this)
-                : Activator.CreateInstance(tipo);
-            if (!(objeto is DataTemplate))
+            object objeto;
+            if (tipo == typeof(DataTemplate))
+                objeto = new DataTemplate(xaml.Elements().Single(), this);
+            else
+            {
+                objeto = Activator.CreateInstance(tipo);
                 Rellenar(objeto, xaml);
+            }
             string nombre = (string)xaml.Attribute(X + "Name");
             if (nombre != null)
                 _nombres[nombre] = objeto;

@@ -2,10 +2,12 @@
 // the elements form a tree of plain objects that the stand-in phone (Microsoft.Phone.Emulator)
 // shows as text and drives with its inputs.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using System.Xml.Linq;
 
 namespace System.Windows
 {
@@ -122,8 +124,8 @@ namespace System.Windows
         {
             string ruta = resourceLocator.OriginalString;
             string recurso = ruta.Substring(ruta.IndexOf(";component/", StringComparison.Ordinal) + ";component/".Length);
-            using (IO.Stream xaml = component.GetType().Assembly.GetManifestResourceStream(recurso))
-                CargadorXaml.Cargar(component, Xml.Linq.XDocument.Load(xaml).Root);
+            using (Stream xaml = component.GetType().Assembly.GetManifestResourceStream(recurso))
+                CargadorXaml.Cargar(component, XDocument.Load(xaml).Root);
         }
     }
 
