@@ -30,12 +30,17 @@ namespace FoodBalance
         private void ListaComidas_Tap(object sender, GestureEventArgs e)
         {
             Food f = (Food)ListaComidas.SelectedItem;
+            // Un toque en el hueco de la lista, sin nada elegido, no abre nada.
+            if (f == null)
+                return;
             NavigationService.Navigate(new Uri("/PivotPageFichaComida.xaml?id=" + f.Id.ToString(), UriKind.Relative));
         }
 
         private void ListaDietas_Tap(object sender, GestureEventArgs e)
         {
             Diet d = (Diet)ListaDietas.SelectedItem;
+            if (d == null)
+                return;
             NavigationService.Navigate(new Uri("/PivotPageFichaDieta.xaml?id=" + d.Id.ToString(), UriKind.Relative));
         }
 

@@ -203,8 +203,8 @@ namespace FoodBalance
             string txtClase = txt.Name.Replace("TextBox", string.Empty);
             Diet diet = (Diet)DataContext;
             bool esNumero = true;
-            // valor stays 0 and esNumero stays true here, so the day and meal cases store 0 and no
-            // warning is shown.
+            // The day and meal cases parse the typed text into valor; text that is not a number
+            // keeps the count and shows a warning.
             int valor = 0;
 
 
@@ -218,7 +218,9 @@ namespace FoodBalance
                     #endregion
                 #region textbox de Numero de dias
                 case "NumDia":
-                    diet.NumDias = valor;
+                    esNumero = int.TryParse(txt.Text, out valor);
+                    if (esNumero)
+                        diet.NumDias = valor;
                     // Pivots are rebuilt after the count changes, through the dispatcher, so the
                     // rebuild runs once this handler has finished.
                     Dispatcher.BeginInvoke(crearPivotsComida);
@@ -226,7 +228,9 @@ namespace FoodBalance
                     #endregion
                 #region textbox de Numero de comidas
                 case "NumComida":
-                    diet.NumComidas = valor;
+                    esNumero = int.TryParse(txt.Text, out valor);
+                    if (esNumero)
+                        diet.NumComidas = valor;
                     Dispatcher.BeginInvoke(crearPivotsComida);
                     break;
                     #endregion

@@ -47,6 +47,7 @@ namespace FoodBalance
                 // The stored file is decoded as JPEG, the same way the create page decodes the
                 // photo it saves.
                 WriteableBitmap bitmap = Microsoft.Phone.PictureDecoder.DecodeJpeg(fileStream);
+                fileStream.Close();
                 Image.Source = bitmap;
             }
         }

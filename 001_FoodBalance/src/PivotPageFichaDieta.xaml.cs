@@ -70,8 +70,10 @@ namespace FoodBalance
         {
             ListBox listbox = (ListBox)sender;
             // SelectedItem is the meal just tapped. A tap on empty list space leaves it null or
-            // unchanged.
+            // unchanged; an empty meal is null too, and then there is no card to open.
             Food f=(Food)listbox.SelectedItem;
+            if (f == null)
+                return;
             NavigationService.Navigate(new Uri("/PivotPageFichaComida.xaml?id=" + f.Id.ToString(), UriKind.Relative));
         }
     }

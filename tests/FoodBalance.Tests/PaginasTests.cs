@@ -64,6 +64,11 @@ namespace FoodBalance.Tests
                 using (var iso = IsolatedStorageFile.GetUserStoreForApplication())
                 using (var guardada = iso.OpenFile(f.Imagen, FileMode.Open))
                     Assert.Equal(4, guardada.Length);
+                // Al volver al borrador se ve su foto, y se puede escoger otra.
+                e.Back();
+                e.Tap("Nueva comida");
+                e.Photo(foto);
+                e.Tap("Escoger imagen");
 
                 e.Cancel();
                 e.Tap("Guardar");
@@ -151,6 +156,11 @@ namespace FoodBalance.Tests
 
                 e.Type("TextBoxNombre", "Dieta de un mango");
                 e.Tap("Guardar");
+                // La comida que falta no abre ficha.
+                e.Back();
+                e.Open("ListaDietas", "Dieta de un mango");
+                e.Open("Día 1", "");
+                Assert.IsType<PivotPageFichaDieta>(e.Page);
             }
         }
 
