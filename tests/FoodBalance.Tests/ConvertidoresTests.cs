@@ -28,6 +28,9 @@ namespace FoodBalance.Tests
 
             Assert.Equal("Images/comida.jpg", Convertir(convertidor, "Images/comida.jpg"));
             Assert.Equal(new byte[] { 1, 2, 3 }, ((WriteableBitmap)Convertir(convertidor, "f990")).Datos);
+            // La imagen leída no deja el fichero abierto.
+            using (var iso = IsolatedStorageFile.GetUserStoreForApplication())
+                iso.CreateFile("f990").Dispose();
             Assert.Null(Convertir(convertidor, "f991"));
             Assert.Null(Convertir(convertidor, ""));
         }

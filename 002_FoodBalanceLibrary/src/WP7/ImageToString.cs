@@ -53,6 +53,7 @@ namespace FoodBalanceLibrary.WP7
                 IsolatedStorageFileStream fs = fichero.OpenFile(path, FileMode.Open,FileAccess.Read);
                 // Stored pictures are decoded as JPEG.
                 WriteableBitmap p = PictureDecoder.DecodeJpeg(fs);
+                fs.Close();
                 return p;
             }
         }
