@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Datos.Modelo;
 using Xunit;
@@ -85,7 +86,7 @@ namespace FoodBalance.Tests
 
             TDate fecha = new TDate(e, new Propiedad("Periodo", "Date", ""), uno, dos);
             fecha.FechaFin = tres;
-            Assert.Equal(uno.ToString() + "|" + tres.ToString(), Almacen.ValorGuardado(e["Periodo"]));
+            Assert.Equal(uno.ToString(CultureInfo.InvariantCulture) + "|" + tres.ToString(CultureInfo.InvariantCulture), Almacen.ValorGuardado(e["Periodo"]));
             Assert.Equal(tres, new TDate(e["Periodo"]).FechaFin);
 
             TDT evento = new TDT(e, new Propiedad("Evento", "DateText", ""), uno, dos, "feria", "es");

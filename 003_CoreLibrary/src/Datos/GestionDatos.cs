@@ -243,6 +243,7 @@ namespace CoreLibrary.Datos
 
             CategoriaPropiedad cp = new CategoriaPropiedad();
 
+            cp.Id = devolverProximoIdCategoriaPropiedad();
             cp.IdCategoria = c.Id;
             cp.IdPropiedad = p.Id;
             _iModelo.nuevaCategoriaPropiedad(cp);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
@@ -28,7 +29,7 @@ namespace CoreLibrary.Controlador.Tipo
         protected void nuevo(Elemento ec, Propiedad pc, DateTime fechaInicio, DateTime fechaFin, String valorString, String cod)
         {
             Idioma idioma = GestionDatos.Instance.devolverIdiomaPorCod(cod);
-            String valor = fechaInicio.ToString() + '|' + fechaFin.ToString() + '|' + valorString;
+            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + fechaFin.ToString(CultureInfo.InvariantCulture) + '|' + valorString;
             var vc = new ValoresEP(ec, pc, valor, idioma);
             vcs = new List<ValoresEP>();
             vcs.Add(vc);
@@ -76,7 +77,7 @@ namespace CoreLibrary.Controlador.Tipo
                 {
                     // A new language copies the current dates. It is added to the list but not
                     // saved here.
-                    String valor = FechaInicio.ToString() + '|' + FechaFin.ToString() + '|' + value;
+                    String valor = FechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + FechaFin.ToString(CultureInfo.InvariantCulture) + '|' + value;
                     vc = new ValoresEP(Elemento, Propiedad, valor, idioma);
                     vcs.Add(vc);
                 }

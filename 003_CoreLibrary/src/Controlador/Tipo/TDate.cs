@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
 
@@ -20,9 +21,9 @@ namespace CoreLibrary.Controlador.Tipo
 
         public TDate(Elemento ec, Propiedad pc, DateTime fechaInicio, DateTime fechaFin)
         {
-            // Stored as "inicio|fin" using the current culture's format, which Parse below depends
-            // on.
-            String valor = fechaInicio.ToString() + '|' + fechaFin.ToString();
+            // Stored as "inicio|fin" in the invariant culture's format, which Parse below reads
+            // back whatever the current culture is.
+            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + fechaFin.ToString(CultureInfo.InvariantCulture);
             ValoresEP = new ValoresEP(ec, pc, valor, null);
             cargar(ValoresEP);
         }
@@ -33,12 +34,12 @@ namespace CoreLibrary.Controlador.Tipo
            get
            {
             // Segment 0 is the start date and segment 1 is the end date.
-            DateTime fecha = DateTime.Parse(consultarValor(0));
+            DateTime fecha = DateTime.Parse(consultarValor(0), CultureInfo.InvariantCulture);
             return fecha;
            }
             set
             {
-                guardarValor(0, value.ToString());
+                guardarValor(0, value.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -46,12 +47,12 @@ namespace CoreLibrary.Controlador.Tipo
         {
             get
             {
-                DateTime fecha = DateTime.Parse(consultarValor(1));
+                DateTime fecha = DateTime.Parse(consultarValor(1), CultureInfo.InvariantCulture);
                 return fecha;
             }
             set
             {
-                guardarValor(1, value.ToString());
+                guardarValor(1, value.ToString(CultureInfo.InvariantCulture));
             }
         }
         #endregion
