@@ -6,8 +6,7 @@ namespace CoreLibrary
     {
         #region Mensajes constantes
         /// <summary>
-        /// These texts are shared by the model classes, which currently repeat some of them inline,
-        /// so changing one here does not change those messages.
+        /// These texts are the messages thrown by the model classes and GestionDatos.
         /// </summary>
         public const string CODNotFound = "El codigo de idioma no corresponde con ningun idioma en la base de datos.";
         public const string NameElementoReply = "Ya existe un elemento con ese nombre.";

@@ -239,7 +239,7 @@ namespace CoreLibrary.Datos
         {
             // Each category and property pair may be linked only once.
             if (CategoriaPropiedad.Any(cl => cl.IdPropiedad == p.Id && cl.IdCategoria == c.Id))
-                throw new CoreException("Ya existe la asociación de la categoría con la propiedad");
+                throw new CoreException(CoreException.PropiedadCategoriaReply);
 
             CategoriaPropiedad cp = new CategoriaPropiedad();
 
@@ -279,7 +279,7 @@ namespace CoreLibrary.Datos
             // Throws instead of returning null, so callers may use the result without checking.
             var idioma = Instance.Idiomas.FirstOrDefault(i => i.Cod.Equals(cod));
             if (idioma==null)
-                throw new CoreException("El codigo de idioma no corresponde con ningun idioma en la base de datos.");
+                throw new CoreException(CoreException.CODNotFound);
             return idioma;
         }
       

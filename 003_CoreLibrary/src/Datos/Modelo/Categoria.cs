@@ -13,7 +13,7 @@ namespace CoreLibrary.Datos.Modelo
             // Names are compared case-sensitively with Equals, so "Casa" and "casa" count as
             // different categories.
             if (GestionDatos.Instance.Categorias.Any(c => c.Nombre.Equals(categoria)))
-                throw new CoreException("Ya existe una categoria con ese nombre");
+                throw new CoreException(CoreException.NameCategoryReply);
             Id = GestionDatos.Instance.devolverProximoIdCategoria();
             Nombre = categoria;
             Baja = false;
@@ -27,7 +27,7 @@ namespace CoreLibrary.Datos.Modelo
                 // uniqueness check is skipped.
                 if (Nombre != null)
                     if (GestionDatos.Instance.Categorias.Any(c => c.Nombre.Equals(value) && c.Id != Id))
-                        throw new CoreException("Ya existe una categoria con ese nombre");
+                        throw new CoreException(CoreException.NameCategoryReply);
                 base.Nombre = value;
             }
         }

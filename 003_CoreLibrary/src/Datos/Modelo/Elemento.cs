@@ -23,7 +23,7 @@ namespace CoreLibrary.Datos.Modelo
             // Names must be unique across items; the check runs before an Id is taken so a
             // duplicate consumes no Id.
             if (GestionDatos.Instance.Elementos.Any(e => e.Nombre.Equals(nombre)))
-                throw new CoreException("Ya existe un elemento con ese nombre.");
+                throw new CoreException(CoreException.NameElementoReply);
 
             Id = GestionDatos.Instance.devolverProximoIdElemento();
             Nombre = nombre;
@@ -40,7 +40,7 @@ namespace CoreLibrary.Datos.Modelo
                 //Comprobar que ese nombre no existe ya.
                 if (Nombre != null)
                     if (GestionDatos.Instance.Elementos.Any(e => e.Nombre.Equals(value) && e.Id != Id))
-                        throw new CoreException("Ya existe un elemento con ese nombre.");
+                        throw new CoreException(CoreException.NameElementoReply);
                 base.Nombre = value;
             }
             get { return base.Nombre; }

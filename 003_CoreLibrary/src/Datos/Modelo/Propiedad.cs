@@ -33,7 +33,7 @@ namespace CoreLibrary.Datos.Modelo
             // Names must be unique across properties; the check runs before an Id is taken so a
             // duplicate consumes no Id.
             if(GestionDatos.Instance.Propiedades.Any(p => p.Nombre.Equals(nombre)))
-                throw new CoreException("Ya existe una propiedad con ese nombre.");
+                throw new CoreException(CoreException.NamePropiedadReply);
             Id = GestionDatos.Instance.devolverProximoIdPropiedad();
             Nombre = nombre;
             TipoPrimitivo = tipoPrimitivo;
@@ -66,7 +66,7 @@ namespace CoreLibrary.Datos.Modelo
                 // uniqueness check is skipped, so loading stored data never throws.
                 if (Nombre != null)
                     if (GestionDatos.Instance.Propiedades.Any(p => p.Nombre.Equals(value) && p.Id != Id))
-                        throw new CoreException("Ya existe una propiedad con ese nombre.");
+                        throw new CoreException(CoreException.NamePropiedadReply);
                 base.Nombre = value;
             }
         }
