@@ -66,7 +66,7 @@ namespace CoreLibrary.Controlador.Filtros
         #endregion
         #region metodos consola
         public override string ToString() {
-            return Nombre + "[" + _contador.ToString() + "]";
+            return Nombre + SEPARADOR_IZQUIERDA + _contador.ToString() + SEPARADOR_DERECHA;
         }
         #endregion
         #region Metodos para crear las lisats de elementoOcurrencia en base a ls strings parseados y que añadan o modifiquen la lista

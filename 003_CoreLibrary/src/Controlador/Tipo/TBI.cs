@@ -1,5 +1,6 @@
 using System;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 
 namespace CoreLibrary.Controlador.Tipo
 {
@@ -14,7 +15,7 @@ namespace CoreLibrary.Controlador.Tipo
         /// </summary>
         public TBI(Elemento ec, Propiedad pc, bool valorBooleano, int valorEntero)
         {
-            string valor = valorBooleano.ToString()+'|'+valorEntero.ToString();
+            string valor = valorBooleano.ToString()+LTipoPrimitivo.Separador+valorEntero.ToString();
             ValoresEP vc = new ValoresEP(ec,pc,valor,null);
             cargar(vc);
         }
@@ -50,12 +51,12 @@ namespace CoreLibrary.Controlador.Tipo
         /// </summary>
         public static bool parseBool(string valor)
         {
-            return bool.Parse(valor.Split('|')[0]);
+            return bool.Parse(valor.Split(LTipoPrimitivo.Separador)[0]);
         }
 
         public static int parseInt(string valor)
         {
-            return int.Parse(valor.Split('|')[1]);
+            return int.Parse(valor.Split(LTipoPrimitivo.Separador)[1]);
         }
 
         public int ValorEntero

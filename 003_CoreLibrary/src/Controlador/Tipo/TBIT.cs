@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 
 namespace CoreLibrary.Controlador.Tipo
 {
@@ -34,7 +35,7 @@ namespace CoreLibrary.Controlador.Tipo
             Idioma idio = GestionDatos.Instance.devolverIdiomaPorCod(cod);
             // Text containing '|' gets cut at the first separator when read back, because the
             // getter takes only field 2.
-            string valor = valorBool.ToString()+'|'+valorInt.ToString()+'|'+valorString;
+            string valor = valorBool.ToString()+LTipoPrimitivo.Separador+valorInt.ToString()+LTipoPrimitivo.Separador+valorString;
             ValoresEP vc = new ValoresEP(ec, pc, valor, idio);
             vcs = new List<ValoresEP>();
             vcs.Add(vc);
@@ -60,7 +61,7 @@ namespace CoreLibrary.Controlador.Tipo
                 // empty string, not an error.
                 var vep = vcs.FirstOrDefault(v => v.Idioma.Id == idioma.Id);
                 if (vep == null) return String.Empty;
-                else return vep.Valor.Split('|')[2];
+                else return vep.Valor.Split(LTipoPrimitivo.Separador)[2];
             }
             set
             {
@@ -74,7 +75,7 @@ namespace CoreLibrary.Controlador.Tipo
                 {
                     // A new language copies the boolean and integer from the loaded value, so all
                     // languages share them.
-                    string nuevoValor = ValorBooleano.ToString() + '|' + ValorEntero.ToString()+'|'+value;
+                    string nuevoValor = ValorBooleano.ToString() + LTipoPrimitivo.Separador + ValorEntero.ToString()+LTipoPrimitivo.Separador+value;
                     vep = new ValoresEP(Elemento, Propiedad, nuevoValor, idioma);
                     // The new value is added only to this object's list.
                     vcs.Add(vep);

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 using Idioma = CoreLibrary.Datos.Modelo.Idioma;
 
 namespace CoreLibrary.Controlador.Tipo
@@ -29,7 +30,7 @@ namespace CoreLibrary.Controlador.Tipo
         protected void nuevo(Elemento ec, Propiedad pc, DateTime fechaInicio, DateTime fechaFin, String valorString, String cod)
         {
             Idioma idioma = GestionDatos.Instance.devolverIdiomaPorCod(cod);
-            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + fechaFin.ToString(CultureInfo.InvariantCulture) + '|' + valorString;
+            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + LTipoPrimitivo.Separador + fechaFin.ToString(CultureInfo.InvariantCulture) + LTipoPrimitivo.Separador + valorString;
             var vc = new ValoresEP(ec, pc, valor, idioma);
             vcs = new List<ValoresEP>();
             vcs.Add(vc);
@@ -59,7 +60,7 @@ namespace CoreLibrary.Controlador.Tipo
                 // The ValoresEP List established in the object only exists with the Propertie in question, so, doesn't need to find for the Propertie
                 var vc = vcs.FirstOrDefault(v => v.Idioma.Id == idioma.Id);
                 if (vc == null) return String.Empty;
-                String[] arru = vc.Valor.Split('|');
+                String[] arru = vc.Valor.Split(LTipoPrimitivo.Separador);
                 // Segment 2 holds the translated text.
                 return arru[2];
             }
@@ -77,7 +78,7 @@ namespace CoreLibrary.Controlador.Tipo
                 {
                     // A new language copies the current dates. It is added to the list but not
                     // saved here.
-                    String valor = FechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + FechaFin.ToString(CultureInfo.InvariantCulture) + '|' + value;
+                    String valor = FechaInicio.ToString(CultureInfo.InvariantCulture) + LTipoPrimitivo.Separador + FechaFin.ToString(CultureInfo.InvariantCulture) + LTipoPrimitivo.Separador + value;
                     vc = new ValoresEP(Elemento, Propiedad, valor, idioma);
                     vcs.Add(vc);
                 }

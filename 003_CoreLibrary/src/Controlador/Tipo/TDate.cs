@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 
 namespace CoreLibrary.Controlador.Tipo
 {
@@ -23,7 +24,7 @@ namespace CoreLibrary.Controlador.Tipo
         {
             // Stored as "inicio|fin" in the invariant culture's format, which Parse below reads
             // back whatever the current culture is.
-            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + '|' + fechaFin.ToString(CultureInfo.InvariantCulture);
+            String valor = fechaInicio.ToString(CultureInfo.InvariantCulture) + LTipoPrimitivo.Separador + fechaFin.ToString(CultureInfo.InvariantCulture);
             ValoresEP = new ValoresEP(ec, pc, valor, null);
             cargar(ValoresEP);
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 using Idioma = CoreLibrary.Datos.Modelo.Idioma;
 
 namespace CoreLibrary.Controlador.Tipo
@@ -91,13 +92,13 @@ namespace CoreLibrary.Controlador.Tipo
         /// </summary>
         protected void guardarValor(int posicion, String value)
         {
-            String[] arru = _valoresEP.Valor.Split('|');
+            String[] arru = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
             arru[posicion] = value;
             _valoresEP.Valor = String.Empty;
             foreach (String s in arru)
             {
                 // Rejoining appends a trailing '|', and the next line strips it off again.
-                _valoresEP.Valor += s + '|';
+                _valoresEP.Valor += s + LTipoPrimitivo.Separador;
             }
             _valoresEP.Valor = _valoresEP.Valor.Remove(_valoresEP.Valor.Count() - 1);
             _valoresEP.guardarVEP();
@@ -111,21 +112,21 @@ namespace CoreLibrary.Controlador.Tipo
         protected void guardarValor(ref List<ValoresEP> vcs, String value, String cod)
         {
             {
-                String[] arru = _valoresEP.Valor.Split('|');
+                String[] arru = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
                 foreach (ValoresEP v in vcs)
                 {
                     String aux = String.Empty;
                     if (v.Idioma.Cod != cod)
-                        aux = v.Valor.Split('|').Last();
+                        aux = v.Valor.Split(LTipoPrimitivo.Separador).Last();
                     arru[arru.Count() - 1] = value;
                     v.Valor = String.Empty;
                     for (int i = 0; i < arru.Count(); i++)
                     {
                         if (i != arru.Count() - 1 || v.Idioma.Cod == cod)
-                            v.Valor += arru[i] + '|';
+                            v.Valor += arru[i] + LTipoPrimitivo.Separador;
                         else
                         {
-                            v.Valor += aux + '|';
+                            v.Valor += aux + LTipoPrimitivo.Separador;
                         }
                     }
                     v.Valor = v.Valor.Remove(v.Valor.Count() - 1);
@@ -137,7 +138,7 @@ namespace CoreLibrary.Controlador.Tipo
 
         protected String consultarValor(int posicion)
         {
-            return _valoresEP.Valor.Split('|')[posicion];
+            return _valoresEP.Valor.Split(LTipoPrimitivo.Separador)[posicion];
         }
         #endregion
     }
