@@ -34,7 +34,7 @@ namespace CoreLibrary.Datos
             get { return _tablaPropiedadesValoresEP; }
         }
         private List<Idioma> __idiomas;
-        private List<Elemento> __Elmentos;
+        private List<Elemento> __elementos;
         private List<Propiedad> __propiedades;
         private List<TraduccionPropiedad> __traducciones;
         private List<ValoresEP> __valores;
@@ -67,7 +67,7 @@ namespace CoreLibrary.Datos
 
         public List<Elemento> Elementos
         {
-            get { return __Elmentos; }
+            get { return __elementos; }
         }
 
         public List<Propiedad> Propiedades
@@ -122,7 +122,7 @@ namespace CoreLibrary.Datos
         public void cargar()
         {
             __idiomas = _iModelo.cargarIdioma();
-            __Elmentos = _iModelo.cargarElemento();
+            __elementos = _iModelo.cargarElemento();
             __propiedades = _iModelo.cargarPropiedades();
             __traducciones = _iModelo.cargarTraduccionPropiedad();
             __valores = _iModelo.cargarValoresEP();
@@ -288,8 +288,7 @@ namespace CoreLibrary.Datos
         {
             // Relies on the element's category indexer returning null when the element is not in
             // that category.
-            var elmentosEnLasCategoria = Elementos.Where(ec => ec.Categorias[categoria] != null).ToList();
-            return elmentosEnLasCategoria;
+            return Elementos.Where(ec => ec.Categorias[categoria] != null).ToList();
         }
 
 

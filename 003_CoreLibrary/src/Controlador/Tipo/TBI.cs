@@ -36,8 +36,7 @@ namespace CoreLibrary.Controlador.Tipo
         {
             get
             {
-                bool x = bool.Parse(consultarValor(0));
-                return x;
+                return bool.Parse(consultarValor(0));
             }
             set
             {
@@ -63,8 +62,7 @@ namespace CoreLibrary.Controlador.Tipo
         {
             get
             {
-                int x = int.Parse(consultarValor(1));
-                return x;
+                return int.Parse(consultarValor(1));
             }
             set
             {

@@ -32,11 +32,11 @@ namespace CoreLibrary.Controlador.Tipo
 
         protected void nuevo(Elemento ec, Propiedad pc, bool valorBool, int valorInt, string valorString, string cod)
         {
-            Idioma idio = GestionDatos.Instance.devolverIdiomaPorCod(cod);
+            Idioma idioma = GestionDatos.Instance.devolverIdiomaPorCod(cod);
             // Text containing '|' gets cut at the first separator when read back, because the
             // getter takes only field 2.
             string valor = valorBool.ToString()+LTipoPrimitivo.Separador+valorInt.ToString()+LTipoPrimitivo.Separador+valorString;
-            ValoresEP vc = new ValoresEP(ec, pc, valor, idio);
+            ValoresEP vc = new ValoresEP(ec, pc, valor, idioma);
             vcs = new List<ValoresEP>();
             vcs.Add(vc);
             // The language code is checked first, so an unknown code throws before anything is

@@ -46,8 +46,7 @@ namespace CoreLibrary.Controlador.Tipo
         {
             get {
                 // Valor must be "True" or "False" in any case, otherwise bool.Parse throws.
-                bool x = bool.Parse(ValoresEP.Valor);
-                return x;
+                return bool.Parse(ValoresEP.Valor);
             }
             set {
                 // Every assignment writes through to storage at once.

@@ -60,9 +60,8 @@ namespace CoreLibrary.Controlador.Tipo
                 // The ValoresEP List established in the object only exists with the Propertie in question, so, doesn't need to find for the Propertie
                 var vc = vcs.FirstOrDefault(v => v.Idioma.Id == idioma.Id);
                 if (vc == null) return String.Empty;
-                String[] arru = vc.Valor.Split(LTipoPrimitivo.Separador);
                 // Segment 2 holds the translated text.
-                return arru[2];
+                return vc.Valor.Split(LTipoPrimitivo.Separador)[2];
             }
             set
             {

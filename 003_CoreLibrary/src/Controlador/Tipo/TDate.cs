@@ -35,8 +35,7 @@ namespace CoreLibrary.Controlador.Tipo
            get
            {
             // Segment 0 is the start date and segment 1 is the end date.
-            DateTime fecha = DateTime.Parse(consultarValor(0), CultureInfo.InvariantCulture);
-            return fecha;
+            return DateTime.Parse(consultarValor(0), CultureInfo.InvariantCulture);
            }
             set
             {
@@ -48,8 +47,7 @@ namespace CoreLibrary.Controlador.Tipo
         {
             get
             {
-                DateTime fecha = DateTime.Parse(consultarValor(1), CultureInfo.InvariantCulture);
-                return fecha;
+                return DateTime.Parse(consultarValor(1), CultureInfo.InvariantCulture);
             }
             set
             {

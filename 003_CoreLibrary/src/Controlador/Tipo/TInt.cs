@@ -29,8 +29,7 @@ namespace CoreLibrary.Controlador.Tipo
             get
             {
                 // Throws if the stored text is not an integer.
-                var valor = Int32.Parse(ValoresEP.Valor);
-                return valor;
+                return Int32.Parse(ValoresEP.Valor);
             }
             set
             {

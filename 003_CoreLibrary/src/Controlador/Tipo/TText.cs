@@ -83,8 +83,8 @@ namespace CoreLibrary.Controlador.Tipo
                 {
                     // A new language entry is added to the list but not saved here. This also
                     // throws if vcs is empty.
-                    var NuevoVc = new ValoresEP(Elemento, vcs[0].Propiedad, value, idioma);
-                    vcs.Add(NuevoVc);
+                    var nuevoVc = new ValoresEP(Elemento, vcs[0].Propiedad, value, idioma);
+                    vcs.Add(nuevoVc);
                 }
             }
         }

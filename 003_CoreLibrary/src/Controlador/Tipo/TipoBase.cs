@@ -92,10 +92,10 @@ namespace CoreLibrary.Controlador.Tipo
         /// </summary>
         protected void guardarValor(int posicion, String value)
         {
-            String[] arru = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
-            arru[posicion] = value;
+            String[] segmentos = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
+            segmentos[posicion] = value;
             _valoresEP.Valor = String.Empty;
-            foreach (String s in arru)
+            foreach (String s in segmentos)
             {
                 // Rejoining appends a trailing '|', and the next line strips it off again.
                 _valoresEP.Valor += s + LTipoPrimitivo.Separador;
@@ -112,18 +112,18 @@ namespace CoreLibrary.Controlador.Tipo
         protected void guardarValor(ref List<ValoresEP> vcs, String value, String cod)
         {
             {
-                String[] arru = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
+                String[] segmentos = _valoresEP.Valor.Split(LTipoPrimitivo.Separador);
                 foreach (ValoresEP v in vcs)
                 {
                     String aux = String.Empty;
                     if (v.Idioma.Cod != cod)
                         aux = v.Valor.Split(LTipoPrimitivo.Separador).Last();
-                    arru[arru.Count() - 1] = value;
+                    segmentos[segmentos.Count() - 1] = value;
                     v.Valor = String.Empty;
-                    for (int i = 0; i < arru.Count(); i++)
+                    for (int i = 0; i < segmentos.Count(); i++)
                     {
-                        if (i != arru.Count() - 1 || v.Idioma.Cod == cod)
-                            v.Valor += arru[i] + LTipoPrimitivo.Separador;
+                        if (i != segmentos.Count() - 1 || v.Idioma.Cod == cod)
+                            v.Valor += segmentos[i] + LTipoPrimitivo.Separador;
                         else
                         {
                             v.Valor += aux + LTipoPrimitivo.Separador;

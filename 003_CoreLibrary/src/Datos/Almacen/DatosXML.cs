@@ -62,10 +62,10 @@ namespace CoreLibrary.Datos.Almacen
             // Unlike getCBases, this does not guard against a missing file, and First throws if no
             // stored record has the same Id as the one passed in.
             var cBases = cargarDesdeUnFichero<T>(path);
-            var oCONS = cBases.First(c => c.Id == cbase.Id);
+            var almacenado = cBases.First(c => c.Id == cbase.Id);
             // Swaps the record in place so its position in the file is kept; Equals is not
             // overridden here, so IndexOf finds the same reference First returned.
-            cBases[cBases.IndexOf(oCONS)] = cbase;
+            cBases[cBases.IndexOf(almacenado)] = cbase;
             listaAFichero(cBases, path);
         }
 

@@ -88,16 +88,16 @@ namespace CoreLibrary.Datos.Modelo
             {
                 // Reading this property can write: if the item has no address, an empty one is
                 // created and stored.
-                Direccion dirr = GestionDatos.Instance.Direcciones.FirstOrDefault(d => d.IdElemento == this.Id);
+                Direccion direccion = GestionDatos.Instance.Direcciones.FirstOrDefault(d => d.IdElemento == this.Id);
 
-                if (dirr == null)
+                if (direccion == null)
                 {
-                    dirr = new Direccion();
-                    GestionDatos.Instance.guardarDireccion(dirr, this);
+                    direccion = new Direccion();
+                    GestionDatos.Instance.guardarDireccion(direccion, this);
                     // Looked up again after saving so the returned object is the stored one.
-                    dirr = GestionDatos.Instance.Direcciones.FirstOrDefault(d => d.IdElemento == this.Id);
+                    direccion = GestionDatos.Instance.Direcciones.FirstOrDefault(d => d.IdElemento == this.Id);
                 }
-                return dirr;
+                return direccion;
             }
         }
         /// <summary>
