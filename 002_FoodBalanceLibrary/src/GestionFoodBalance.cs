@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using FoodBalanceLibrary.Entidades;
 using CoreLibrary.Datos;
+using CoreLibrary.Datos.Modelo;
 using CoreLibrary.Controlador.Colecciones;
 
 namespace FoodBalanceLibrary
@@ -66,14 +67,12 @@ namespace FoodBalanceLibrary
             _diets = new CoreList<Diet>();
             // An element tagged with the Comida marker property loads as a Food. Every other
             // element loads as a Diet, including any element of another kind.
-            CoreLibrary.Datos.Modelo.Propiedad p = GestionDatos.Instance["Comida"]["Comida"];
-            foreach (CoreLibrary.Datos.Modelo.Elemento e in GestionDatos.Instance.Elementos)
+            Propiedad p = GestionDatos.Instance[Literales.LFoodBalance.Comida][Literales.LFoodBalance.Comida];
+            foreach (Elemento e in GestionDatos.Instance.Elementos)
                 if (p.asociadoAUnElemento(e))
                     _foods.Add(Food.cargarFood(e));
                 else
                     _diets.Add(Diet.cargarDiet(e));
-
-            this.ToString();
         }
     }
 

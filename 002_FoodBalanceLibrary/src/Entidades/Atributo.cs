@@ -3,6 +3,7 @@ using CoreLibrary.Datos.Modelo;
 using CoreLibrary.Controlador.Tipo;
 using System.Linq;
 using CoreLibrary.Controlador.Colecciones;
+using CoreLibrary.Literales;
 
 namespace FoodBalanceLibrary.Entidades
 {
@@ -32,7 +33,7 @@ namespace FoodBalanceLibrary.Entidades
             Propiedad p = GestionDatos.Instance.Propiedades.FirstOrDefault(u => u.Nombre.Equals(nombre));
             //Ultima opcion, crearla
             if (p == null)
-                p = new Propiedad(nombre, "Bool", "");
+                p = new Propiedad(nombre, LTipoPrimitivo.Bool, "");
 
             base.Nombre = p.Nombre;
             base.Id = p.Id;

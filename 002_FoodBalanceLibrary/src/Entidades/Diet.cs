@@ -5,6 +5,7 @@ using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Controlador.Colecciones;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 
 namespace FoodBalanceLibrary.Entidades
 {
@@ -22,13 +23,13 @@ namespace FoodBalanceLibrary.Entidades
         public Diet(string nombre)
             : base(nombre)
         {
-            Propiedad p = GestionDatos.Instance.Propiedades.FirstOrDefault(pr => pr.Nombre.Equals("Dieta"));
+            Propiedad p = GestionDatos.Instance.Propiedades.FirstOrDefault(pr => pr.Nombre.Equals(Literales.LFoodBalance.Dieta));
             new ValoresEP(this, p, true);
 
-            Categoria c = GestionDatos.Instance["AtributoDieta"];
-            foreach (CoreLibrary.Datos.Modelo.Propiedad elemento in c.Propiedades)
+            Categoria c = GestionDatos.Instance[Literales.LFoodBalance.AtributoDieta];
+            foreach (Propiedad propiedad in c.Propiedades)
             {
-                Atributos.Add(new Atributo(this, elemento.Nombre, false));
+                Atributos.Add(new Atributo(this, propiedad.Nombre, false));
             }
             GestionFoodBalance.Instance.diets.Add(this);
         }
@@ -80,9 +81,9 @@ namespace FoodBalanceLibrary.Entidades
             {
                 // If there is no stored text yet, an empty Spanish one is created on first read,
                 // so reading can write to the store.
-                TText text = TText.Cargar(this["Descripcion"]);
-                if ((text == null))
-                    text = new TText(this, GestionDatos.Instance["Dieta"]["Descripcion"], String.Empty, "es");
+                TText text = TText.Cargar(this[Literales.LFoodBalance.Descripcion]);
+                if (text == null)
+                    text = new TText(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.Descripcion], String.Empty, "es");
                 return text;
             }
         }
@@ -91,18 +92,18 @@ namespace FoodBalanceLibrary.Entidades
         {
             get
             {
-                TBoolean text = TBoolean.Cargar(this["CreadaUsuario"]);
-                if ((text == null))
-                    text = new TBoolean(this, GestionDatos.Instance["Dieta"]["CreadaUsuario"], false);
-                return text.ValorBooleano;
+                TBoolean creadaUsuario = TBoolean.Cargar(this[Literales.LFoodBalance.CreadaUsuario]);
+                if (creadaUsuario == null)
+                    creadaUsuario = new TBoolean(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.CreadaUsuario], false);
+                return creadaUsuario.ValorBooleano;
             }
             set
             {
-                TBoolean text = TBoolean.Cargar(this["CreadaUsuario"]);
-                if ((text == null))
-                    text = new TBoolean(this, GestionDatos.Instance["Dieta"]["CreadaUsuario"], value);
+                TBoolean creadaUsuario = TBoolean.Cargar(this[Literales.LFoodBalance.CreadaUsuario]);
+                if (creadaUsuario == null)
+                    creadaUsuario = new TBoolean(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.CreadaUsuario], value);
                 else
-                    text.ValorBooleano = value;
+                    creadaUsuario.ValorBooleano = value;
             }
         }
         // Indicamos si es una dieta finalizada, es decir, todos los dias y comidas tienen una dieta valida.
@@ -112,19 +113,19 @@ namespace FoodBalanceLibrary.Entidades
             {
                 // These values are stored under the Comida category's Finalizada property. An
                 // unset diet reads as true.
-                TBoolean text = TBoolean.Cargar(this["Finalizada"]);
-                if ((text == null))
-                    text = new TBoolean(this, GestionDatos.Instance["Comida"]["Finalizada"], true);
+                TBoolean finalizada = TBoolean.Cargar(this[Literales.LFoodBalance.Finalizada]);
+                if (finalizada == null)
+                    finalizada = new TBoolean(this, GestionDatos.Instance[Literales.LFoodBalance.Comida][Literales.LFoodBalance.Finalizada], true);
 
-                return text.ValorBooleano;
+                return finalizada.ValorBooleano;
             }
             set
             {
-                TBoolean text = TBoolean.Cargar(this["Finalizada"]);
-                if ((text == null))
-                    text = new TBoolean(this, GestionDatos.Instance["Comida"]["Finalizada"], value);
+                TBoolean finalizada = TBoolean.Cargar(this[Literales.LFoodBalance.Finalizada]);
+                if (finalizada == null)
+                    finalizada = new TBoolean(this, GestionDatos.Instance[Literales.LFoodBalance.Comida][Literales.LFoodBalance.Finalizada], value);
                 else
-                    text.ValorBooleano = value;
+                    finalizada.ValorBooleano = value;
             }
         }
         //Numero de dias que tiene la dieta
@@ -132,16 +133,16 @@ namespace FoodBalanceLibrary.Entidades
         {
             get
             {
-                TInt numInt = TInt.Cargar(this["NumDia"]);
-                if ((numInt == null))
-                    numInt = new TInt(this, GestionDatos.Instance["Dieta"]["NumDia"], 0);
+                TInt numInt = TInt.Cargar(this[Literales.LFoodBalance.NumDia]);
+                if (numInt == null)
+                    numInt = new TInt(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.NumDia], 0);
                 return numInt.Valor;
             }
             set
             {
-                TInt numInt = TInt.Cargar(this["NumDia"]);
-                if ((numInt == null))
-                    numInt = new TInt(this, GestionDatos.Instance["Dieta"]["NumDia"], value);
+                TInt numInt = TInt.Cargar(this[Literales.LFoodBalance.NumDia]);
+                if (numInt == null)
+                    numInt = new TInt(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.NumDia], value);
                 else
                     numInt.Valor = value;
                 // Changing the day count wipes the plan, because stored cells would no longer fit
@@ -154,16 +155,16 @@ namespace FoodBalanceLibrary.Entidades
         {
             get
             {
-                TInt numInt = TInt.Cargar(this["NumComida"]);
-                if ((numInt == null))
-                    numInt = new TInt(this, GestionDatos.Instance["Dieta"]["NumComida"], 0);
+                TInt numInt = TInt.Cargar(this[Literales.LFoodBalance.NumComida]);
+                if (numInt == null)
+                    numInt = new TInt(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.NumComida], 0);
                 return numInt.Valor;
             }
             set
             {
-                TInt numInt = TInt.Cargar(this["NumComida"]);
-                if ((numInt == null))
-                    numInt = new TInt(this, GestionDatos.Instance["Dieta"]["NumComida"], value);
+                TInt numInt = TInt.Cargar(this[Literales.LFoodBalance.NumComida]);
+                if (numInt == null)
+                    numInt = new TInt(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.NumComida], value);
                 else
                     numInt.Valor = value;
                 // Same as NumDias: changing the meal count clears the plan.
@@ -183,10 +184,10 @@ namespace FoodBalanceLibrary.Entidades
             // foods 1 and 2 gives "0,0,1|1,0,2". A food id of 0 marks an empty cell.
             get
             {
-                TStringSimple text = TStringSimple.Cargar(this["ComidasDeLaDieta"]);
-                if ((text == null))
+                TStringSimple text = TStringSimple.Cargar(this[Literales.LFoodBalance.ComidasDeLaDieta]);
+                if (text == null)
                 {
-                    text = new TStringSimple(this, GestionDatos.Instance["Dieta"]["ComidasDeLaDieta"], string.Empty);
+                    text = new TStringSimple(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.ComidasDeLaDieta], string.Empty);
                     // Creates the storage entry on first access so later reads find it.
                     this.ComidasDeLaDietaString = string.Empty;
                 }
@@ -194,9 +195,9 @@ namespace FoodBalanceLibrary.Entidades
             }
             set
             {
-                TStringSimple text = TStringSimple.Cargar(this["ComidasDeLaDieta"]);
-                if ((text == null))
-                    text = new TStringSimple(this, GestionDatos.Instance["Dieta"]["ComidasDeLaDieta"], value);
+                TStringSimple text = TStringSimple.Cargar(this[Literales.LFoodBalance.ComidasDeLaDieta]);
+                if (text == null)
+                    text = new TStringSimple(this, GestionDatos.Instance[Literales.LFoodBalance.Dieta][Literales.LFoodBalance.ComidasDeLaDieta], value);
                 else
                     text.Valor = value;
             }
@@ -245,13 +246,12 @@ namespace FoodBalanceLibrary.Entidades
             {
                 string val = string.Empty;
                 // The array must be at least NumDias by NumComidas. Null cells are saved as id 0.
-                Food[,] foods = (Food[,])value;
                 for (int i = 0; i < this.NumDias; i++)
                     for (int j = 0; j < this.NumComidas; j++)
                     {
-                        Food food = foods[i, j];
+                        Food food = value[i, j];
                         string fid = "0";
-                        if ((food != null))
+                        if (food != null)
                             fid = food.Id.ToString();
                         val += (i.ToString() + "," + j.ToString() + "," + fid + "|");
                     }
@@ -305,18 +305,18 @@ namespace FoodBalanceLibrary.Entidades
         //Cargamos los atributos de la dieta.
         private void cargarAtributos()
         {
-            _atributos = new CoreList<Entidades.Atributo>();
+            _atributos = new CoreList<Atributo>();
             // Only the diet's AtributoDieta values are loaded; the Categoria-typed marker is left
             // out.
-            foreach (CoreLibrary.Datos.Modelo.ValoresEP v in this.ValoresEP.Where(v => v.comprobarSiPerteneceALaCategoria("AtributoDieta") && !v.TipoPrimitivo.Equals("Categoria")))
-                _atributos.Add(Entidades.Atributo.cargar(this, v.Nombre));
+            foreach (ValoresEP v in this.ValoresEP.Where(v => v.comprobarSiPerteneceALaCategoria(Literales.LFoodBalance.AtributoDieta) && !v.TipoPrimitivo.Equals(LTipoPrimitivo.Categoria)))
+                _atributos.Add(Atributo.cargar(this, v.Nombre));
         }
         /*Este metodo lo utiliza el manejador GestionFoodBalance*/
-        internal static Entidades.Diet cargarDiet(CoreLibrary.Datos.Modelo.Elemento elemento)
+        internal static Diet cargarDiet(Elemento elemento)
         {
             // Rebuilds a diet from a stored element without registering it or tagging it again;
             // the caller adds it to the list.
-            Entidades.Diet d = new Diet();
+            Diet d = new Diet();
             d.Id = elemento.Id;
             d.__nombre = elemento.Nombre;
             d.__baja = elemento.Baja;

@@ -5,6 +5,7 @@ using CoreLibrary.Datos;
 using CoreLibrary.Controlador.Colecciones;
 using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Datos.Modelo;
+using CoreLibrary.Literales;
 
 namespace FoodBalanceLibrary.Entidades
 {
@@ -348,7 +349,7 @@ namespace FoodBalanceLibrary.Entidades
             foreach (ValoresEP v in ValoresEP.Where(v => 
                 //Condicion para cargar los atributos
                 v.comprobarSiPerteneceALaCategoria(Literales.LFoodBalance.AtributoComida) &&
-                !v.TipoPrimitivo.Equals("Categoria")))
+                !v.TipoPrimitivo.Equals(LTipoPrimitivo.Categoria)))
                 _atributos.Add(Atributo.cargar(this, v.Nombre));
         }
 
@@ -361,13 +362,13 @@ namespace FoodBalanceLibrary.Entidades
         {
             // Uses the parameterless constructor so no Comida value, attributes or list
             // registration are created again for an existing item.
-            Food fav = new Food();
-            fav.Id = elemento.Id;
+            Food food = new Food();
+            food.Id = elemento.Id;
             // Sets the backing fields directly so the Nombre setter is not triggered and nothing
             // is saved while loading.
-            fav.__nombre = elemento.Nombre;
-            fav.__baja = elemento.Baja;
-            return fav;
+            food.__nombre = elemento.Nombre;
+            food.__baja = elemento.Baja;
+            return food;
         }
     }
 }
